@@ -1,0 +1,272 @@
+using System;
+
+using System.Xml.Serialization;
+
+using Common.Util;
+using System.Collections.Generic;
+
+namespace Common.Xml.LightCurtain
+{
+
+    /// <summary>
+    /// Container for the indicator lamp settings. Copy and value comparison keep the list order.
+    /// </summary>
+    [Serializable()]
+    public class LampInfo
+    {
+
+        public LampInfo()
+        {
+        }
+
+
+        public List<LampSetting> Settings = new List<LampSetting>();
+
+
+
+        /// <summary>
+        /// ディープコピー
+        /// </summary>
+        /// <returns></returns>
+        public LampInfo Copy()
+        {
+            // Copies by serializing and deserializing, so every member the copy needs must survive
+            // XmlUtil's round trip.
+            return XmlUtil.DeepCopy<LampInfo>(this);
+        }
+
+        /// <summary>
+        /// 比較
+        /// </summary>
+        /// <param name="obj"></param>
+        /// <returns></returns>
+        public override bool Equals(object obj)
+        {
+            if ((obj == null) || (this.GetType() != obj.GetType()))
+            {
+                return false;
+            }
+
+            // The GetType check above guarantees this cast succeeds, including for derived types,
+            // which must match exactly.
+            LampInfo compairClass = (LampInfo)obj;
+
+            // Counts are compared first so the loop below can index both lists without going out
+            // of range.
+            if (Settings.Count == compairClass.Settings.Count)
+            {
+                for (int i = 0; i < Settings.Count; i++)
+                {
+                    // This uses LampSetting's own != operator, so entries are compared by value,
+                    // pairwise and in list order.
+                    if (Settings[i] != compairClass.Settings[i])
+                    {
+                        return false;
+                    }
+                }
+            }
+            else
+            {
+                return false;
+            }
+
+
+            return true;
+        }
+
+        /// <summary>
+        /// 警告対応
+        /// </summary>
+        /// <returns></returns>
+        public override int GetHashCode()
+        {
+            // The hash comes from object identity, not from the values Equals compares.
+            return base.GetHashCode();
+        }
+
+        /// <summary>
+        /// オペレーター
+        /// </summary>
+        /// <param name="left"></param>
+        /// <param name="right"></param>
+        /// <returns></returns>
+        public static bool operator ==(LampInfo left, object right)
+        {
+            // Casting to object keeps this null check from calling this operator again. Two nulls
+            // are equal; exactly one null is unequal.
+            if ((object)left == null || right == null)
+            {
+                // 両方nullなら、とりあえず等しいってことで
+                if ((object)left == right)
+                {
+                    return true;
+                }
+                return false;
+            }
+
+            // Equals rejects any right operand whose runtime type is not LampInfo.
+            return left.Equals(right);
+        }
+
+        /// <summary>
+        /// インバーターオペレーター
+        /// </summary>
+        /// <param name="left"></param>
+        /// <param name="right"></param>
+        /// <returns></returns>
+        public static bool operator !=(LampInfo left, object right)
+        {
+            // Defined through == so the two operators can never disagree.
+            return !(left == right);
+        }
+    }
+
+
+    /// <summary>
+    /// Lamp details for the receiver and the projector of one setting.
+    /// </summary>
+    [Serializable()]
+    public class LampSetting
+    {
+
+        public LampSetting()
+        {
+            // A default setting always holds two details on each side, built from the same
+            // arguments for both sides.
+            Projector = new List<LampDetail>();
+            LampDetail lampd = new LampDetail(1, 3, 1);
+            Projector.Add(lampd);
+            lampd = new LampDetail(2, 1, 1);
+            Projector.Add(lampd);
+
+            Receiver = new List<LampDetail>();
+            LampDetail lampr = new LampDetail(1, 3, 1);
+            Receiver.Add(lampr);
+            lampr = new LampDetail(2, 1, 1);
+            Receiver.Add(lampr);
+        }
+
+        /// <summary>
+        /// The given lists are stored as they are, not copied, so later changes by the caller show
+        /// up here. A null list makes Equals throw.
+        /// </summary>
+        public LampSetting(List<LampDetail> receiver, List<LampDetail> projector)
+        {
+            Receiver = receiver;
+            Projector = projector;
+        }
+
+
+
+        //受光器情報
+        public List<LampDetail> Receiver { get; set; }
+
+        //投光器情報
+        public List<LampDetail> Projector { get; set; }
+
+
+        /// <summary>
+        /// ディープコピー
+        /// </summary>
+        /// <returns></returns>
+        public LampSetting Copy()
+        {
+            return XmlUtil.DeepCopy<LampSetting>(this);
+        }
+
+        /// <summary>
+        /// 比較
+        /// </summary>
+        /// <param name="obj"></param>
+        /// <returns></returns>
+        public override bool Equals(object obj)
+        {
+            if ((obj == null) || (this.GetType() != obj.GetType()))
+            {
+                return false;
+            }
+
+            // The GetType check above guarantees this cast succeeds.
+            LampSetting compairClass = (LampSetting)obj;
+
+            // Both sides must match in count before sorting, so the paired indexing below stays in
+            // range.
+            if (Projector.Count == compairClass.Projector.Count &&
+                Receiver.Count == compairClass.Receiver.Count)
+            {
+                // Both lists are sorted before comparing, so two settings holding the same details
+                // in a different order can still compare equal.
+                List<LampDetail> inPro = Common.Util.LightCurtainUtil.LampSort(Projector);
+                List<LampDetail> inProcom = Common.Util.LightCurtainUtil.LampSort(compairClass.Projector);
+
+                for (int i = 0; i < inPro.Count; i++)
+                {
+                    // Compared with LampDetail's != operator.
+                    if (inPro[i] != inProcom[i])
+                        return false;
+                }
+
+                List<LampDetail> inRe = Common.Util.LightCurtainUtil.LampSort(Receiver);
+                List<LampDetail> inRecom = Common.Util.LightCurtainUtil.LampSort(compairClass.Receiver);
+
+                for (int i = 0; i < inRe.Count; i++)
+                {
+                    if (inRe[i] != inRecom[i])
+                        return false;
+                }
+            }
+            else
+            {
+                return false;
+            }
+
+
+
+            return true;
+        }
+
+        /// <summary>
+        /// 警告対応
+        /// </summary>
+        /// <returns></returns>
+        public override int GetHashCode()
+        {
+            return base.GetHashCode();
+        }
+
+        /// <summary>
+        /// オペレーター
+        /// </summary>
+        /// <param name="left"></param>
+        /// <param name="right"></param>
+        /// <returns></returns>
+        public static bool operator ==(LampSetting left, object right)
+        {
+            if ((object)left == null || right == null)
+            {
+                // 両方nullなら、とりあえず等しいってことで
+                if ((object)left == right)
+                {
+                    return true;
+                }
+                return false;
+            }
+
+            // Equals rejects any right operand whose runtime type is not LampSetting.
+            return left.Equals(right);
+        }
+
+        /// <summary>
+        /// インバーターオペレーター
+        /// </summary>
+        /// <param name="left"></param>
+        /// <param name="right"></param>
+        /// <returns></returns>
+        public static bool operator !=(LampSetting left, object right)
+        {
+            return !(left == right);
+        }
+    }
+
+
+}
