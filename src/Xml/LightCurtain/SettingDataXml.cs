@@ -8,9 +8,9 @@ using System.Text;
 using System.Xml;
 
 using Common.Util;
-using Common.Util.ConstUtil;
-using Common.Util.ConstUtil.TSettingDataXML;
-using Common.Util.ConstUtil.TStruct;
+using static Common.Util.ConstUtil;
+using static Common.Util.ConstUtil.TSettingDataXML;
+using static Common.Util.ConstUtil.TStruct;
 
 namespace Common.Xml.LightCurtain
 {
