@@ -89,9 +89,8 @@ namespace Common.Xml.LightCurtain
         /// <returns></returns>
         public static bool CheckSettingData(ref int lagAllow)
         {
-            // Clamps lagAllow into 10 to 60 in place. A value above the range is set to 60 and
-            // returns false. A value below is raised to 10 but still returns true. For example, 75
-            // becomes 60 and returns false, 5 becomes 10 and returns true, and 30 is left
+            // Clamps lagAllow into 10 to 60 in place and returns false when it was out of range.
+            // For example, 75 becomes 60 and 5 becomes 10, both returning false, and 30 is left
             // unchanged and returns true.
             if (lagAllow > (int)UpperLimit.LagAllow)
             {
@@ -101,6 +100,7 @@ namespace Common.Xml.LightCurtain
             else if (lagAllow < (int)LowerLimit.LagAllow)
             {
                 lagAllow = (int)LowerLimit.LagAllow;
+                return false;
             }
 
             return true;

@@ -489,7 +489,7 @@ namespace Common.Xml.LightCurtain
                 XmlUtil.GetValue(item, "select", ref interLockSet);
                 if (!Enum.IsDefined(typeof(InterLockSet), interLockSet))
                 {
-                    interLockJoken = 3;
+                    interLockSet = 3;
                 }
 
                 interLockInfo[(int)type] = new InterlockInfo((InterLockJoken)interLockJoken, (InterLockSet)interLockSet);
