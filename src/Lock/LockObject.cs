@@ -57,17 +57,12 @@ namespace Common.Lock
                 }
 
                 // 監視終了
-                try
-                {
-                    // Any exception from Exit is swallowed, so Dispose never throws.
-                    System.Threading.Monitor.Exit(lockObject);
-                }
-                catch (Exception)
-                {
-                    // 例外は無視する。１回しか終了出来ないので
-                }
+                // On a thread that did not enter, Exit throws SynchronizationLockException to the
+                // caller and the monitor stays held, so a Dispose on the entering thread can still
+                // release it.
+                System.Threading.Monitor.Exit(lockObject);
             }
-            // Set whether or not Exit succeeded, so repeated Dispose calls never exit twice.
+            // Reached only when Exit succeeded, so repeated Dispose calls never exit twice.
             this.disposedValue = true;
         }
     }

@@ -43,7 +43,7 @@ namespace Common.Util
         public static byte[] StrToByte(string data)
         {
             // Sizes the array to the exact UTF-8 length: ABC gives 3 bytes, and あ also gives 3.
-            return StrToByte(data, GetEncoding().GetByteCount(data));
+            return StrToByte(data, GetEncoding().GetByteCount(data ?? string.Empty));
         }
 
         /// <summary>

@@ -95,11 +95,11 @@ namespace Common.Util
 
             string line = string.Empty;
             string tabChar = string.Empty;
-            // Joins the columns with no separator, so AddLine("a", "b") buffers the single line
-            // ab.
+            // Joins the columns with a tab, so AddLine("a", "b") buffers the single line a<TAB>b.
             for (int i = 0; i < columnText.Length; i++)
             {
-                line += columnText[i];
+                line += tabChar + columnText[i];
+                tabChar = "\t";
             }
 
             // Lines stay in memory until WriteFile. The buffer is created only by a successful

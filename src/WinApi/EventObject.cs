@@ -1,8 +1,8 @@
 /*
  * Wraps one named, manual-reset Win32 event so separate programs can signal each other by name.
  * CreateEvent opens or creates the event and keeps its handle, SetEvent signals it, WaitEvent
- * waits with a timeout and then clears it, and CloseEvent releases the handle. CreateEvent must
- * succeed before the other calls, which all use the stored handle.
+ * waits with a timeout and clears it when signalled, and CloseEvent releases the handle.
+ * CreateEvent must succeed before the other calls, which all use the stored handle.
  */
 using System;
 using System.Runtime.InteropServices;
@@ -95,9 +95,13 @@ namespace Common.WinApi
 
             // timeout is in milliseconds; -1 waits forever.
             ret = WaitForSingleObject(readHandle, timeout);
-            // Resets after every wait, signalled or not, so this manual-reset event is cleared
-            // once this waiter has seen it, and a later wait blocks until the next SetEvent.
-            ResetEvent(readHandle);
+            // Resets after a signalled wait, so this manual-reset event is cleared once this
+            // waiter has seen it, and a later wait blocks until the next SetEvent. After a timeout
+            // it is left alone, so a signal that arrives meanwhile is not lost.
+            if (ret == WAIT_OBJECT_0)
+            {
+                ResetEvent(readHandle);
+            }
 
             switch (ret)
             {

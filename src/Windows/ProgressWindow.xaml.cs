@@ -11,6 +11,7 @@ using System;
 using System.ComponentModel;
 using System.Diagnostics;
 using System.Reflection;
+using System.Runtime.ExceptionServices;
 using System.Threading;
 using System.Windows;
 using System.Windows.Controls;
@@ -161,10 +162,9 @@ namespace Common.Windows
         {
             // Written by the worker thread and read only after ShowDialog returns, which happens
             // after RunWorkerCompleted; if doWork throws, the worker ends, the window still closes
-            // and default(TResult) is returned.
+            // and the exception is thrown again to the caller.
             TResult result = default(TResult);
-
-            IsProgressWindowVisible = true;
+            Exception error = null;
 
             // The method passed in must carry SendStructNumAttribute; without it an
             // ArgumentException is thrown before any window is created.
@@ -190,6 +190,8 @@ namespace Common.Windows
                 }
             }
 
+            IsProgressWindowVisible = true;
+
             // ウィンドウの作成
             ProgressWindow progress = new ProgressWindow();
             // The bar counts in the caller's units: the work reports raw counts up to
@@ -208,6 +210,7 @@ namespace Common.Windows
             // Queued to the UI thread, so it runs only inside ShowDialog's message loop, after the
             // window is shown, even if the work ends at once.
             worker.RunWorkerCompleted += (s, e) => {
+                error = e.Error;
                 // 処理完了時プログレスバーが埋まっていなかったら100％まで表示
                 progress.PushProgress();
 
@@ -229,6 +232,11 @@ namespace Common.Windows
             progress.ShowDialog();
             OnProgressWindowClosed(progress, EventArgs.Empty);
 
+            if (error != null)
+            {
+                ExceptionDispatchInfo.Capture(error).Throw();
+            }
+
             return result;
         }
 
@@ -241,6 +249,7 @@ namespace Common.Windows
         public static TResult RunIndeterminateProgressSync<TResult>(Func<TResult> doWork) where TResult : struct
         {
             TResult result = default(TResult);
+            Exception error = null;
 
             IsProgressWindowVisible = true;
 
@@ -256,6 +265,7 @@ namespace Common.Windows
 
             BackgroundWorker worker = new BackgroundWorker();
             worker.RunWorkerCompleted += (s, e) => {
+                error = e.Error;
                 // 処理完了時0.5秒Progressバー動作
                 const int ProcessEndAnimationMSEC = 500;
                 // Pumps the dispatcher every 20 ms until 500 ms have passed since ShowDialog
@@ -282,6 +292,12 @@ namespace Common.Windows
             sw.Start();
             progress.ShowDialog();
             OnProgressWindowClosed(progress, EventArgs.Empty);
+
+            // The work's exception reaches the caller once the window has closed.
+            if (error != null)
+            {
+                ExceptionDispatchInfo.Capture(error).Throw();
+            }
 
             return result;
         }

@@ -62,6 +62,23 @@ namespace Common.Tests
             Assert.True(second.Join(2000));
             Assert.True(secondInside);
             first.Join();
+
+            // A Dispose on a thread that did not enter fails openly; the entering thread still
+            // releases the lock.
+            var held = new LockObject();
+            Exception refused = null;
+            var other = new Thread(() =>
+            {
+                try { held.Dispose(); }
+                catch (Exception e) { refused = e; }
+            });
+            other.Start();
+            other.Join();
+            Assert.IsType<SynchronizationLockException>(refused);
+            held.Dispose();
+            var later = new Thread(() => { using (new LockObject()) { } });
+            later.Start();
+            Assert.True(later.Join(2000));
         }
 
         [Fact]
@@ -252,7 +269,7 @@ namespace Common.Tests
             writer.AddLine("c");
             Assert.Equal(2, writer.WriteFile());
             writer.Dispose();
-            Assert.Equal(new[] { "ab", "c" }, File.ReadAllLines(path));
+            Assert.Equal(new[] { "a\tb", "c" }, File.ReadAllLines(path));
 
             Assert.Throws<ObjectDisposedException>(() => writer.AddLine("d"));
             Assert.Throws<ObjectDisposedException>(() => writer.WriteFile());

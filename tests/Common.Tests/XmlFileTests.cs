@@ -27,7 +27,7 @@ namespace Common.Tests
         public void SoftConfigReadsEntriesSpSpecAndVersionLimits()
         {
             WriteDataFile("softConfig.xml", "<softConfig>" +
-                "<data key=\"Mode\">developer</data><data key=\"PollingTime\">250</data>" +
+                "<data>no key</data><data key=\"Mode\">developer</data><data key=\"PollingTime\">250</data>" +
                 "<data key=\"Bad\">x</data><data key=\"CheckVersionFlag\">True</data>" +
                 "<data key=\"SpSpec1\">S1,Special one,A,,B</data><data key=\"SpSpec2\">S2</data>" +
                 "<data key=\"SpSpec4\">S4,after a gap</data>" +
@@ -81,8 +81,18 @@ namespace Common.Tests
             string home = Path.Combine(Path.GetTempPath(), "CommonTests" + Guid.NewGuid().ToString("N"));
             Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", home);
             TextWriter oldError = Console.Error;
+            Console.SetError(new StringWriter());
             try
             {
+                // The first Read of the program fails on a broken file; the settings still answer
+                // with their defaults.
+                string dir = Path.Combine(home, "Lorvolin-ID SOLSAVIA Safety\\Configurator Light Curtain");
+                Directory.CreateDirectory(dir);
+                File.WriteAllText(Path.Combine(dir, "softSetting.xml"), "<settingData><data key=");
+                Assert.False(SoftSettingXml.Read());
+                Assert.Equal("auto", SoftSettingXml.GetData(SoftSettingXml.SOFT_SETTING_LANGUAGE, "auto"));
+                Assert.True(SoftSettingXml.Delete());
+
                 Assert.True(SoftSettingXml.Read());
                 string file = Assert.Single(Directory.GetFiles(home, "softSetting.xml", SearchOption.AllDirectories));
                 Assert.Equal("1,2,3,4,8,9", SoftSettingXml.GetData(SoftSettingXml.SOFT_SETTING_SPEED_BUTTON));
@@ -99,6 +109,10 @@ namespace Common.Tests
                 Assert.Equal("10", SoftSettingXml.GetData(SoftSettingXml.SOFT_SETTING_WINDOW_LEFT));
                 Assert.Equal(string.Empty, SoftSettingXml.GetData(SoftSettingXml.SOFT_SETTING_WINDOW_TOP));
                 Assert.NotEqual(string.Empty, SoftSettingXml.GetData(SoftSettingXml.SOFTWARE_VERSION));
+
+                File.WriteAllText(file, "<settingData><data>no key</data><data key=\"Language\">en</data></settingData>");
+                Assert.True(SoftSettingXml.Read());
+                Assert.Equal("en", SoftSettingXml.GetData(SoftSettingXml.SOFT_SETTING_LANGUAGE));
 
                 File.WriteAllText(file, "<settingData><data key=");
                 var error = new StringWriter();

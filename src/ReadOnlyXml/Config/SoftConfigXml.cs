@@ -81,7 +81,7 @@ namespace Common.ReadOnlyXml.Config
                 string content = string.Empty;
 
                 // key 属性
-                key = dataNode.SelectSingleNode("@key").Value;
+                key = dataNode.SelectSingleNode("@key")?.Value;
 
                 if (String.IsNullOrEmpty(key))
                 {

@@ -342,7 +342,8 @@ namespace Common.Xml.LightCurtain
         /// <returns></returns>
         public override int GetHashCode()
         {
-            return base.GetHashCode();
+            // Built from values that Equals compares, so equal settings give equal hash codes.
+            return MutingMode.GetHashCode() ^ BeamCount.GetHashCode();
         }
 
         /// <summary>

@@ -57,7 +57,7 @@ namespace Common.Xml.Soft
 
         #region プライベートなメンバー
         /// <summary> ソフトウェア設定情報Xmlマスタ </summary>
-        private static Dictionary<string, SoftSetting> list = null;
+        private static Dictionary<string, SoftSetting> list = new Dictionary<string, SoftSetting>();
         #endregion
 
         #region パブリックな定数
@@ -141,7 +141,7 @@ namespace Common.Xml.Soft
                     string content = string.Empty;
 
                     // key 属性
-                    key = dataNode.SelectSingleNode("@key").Value;
+                    key = dataNode.SelectSingleNode("@key")?.Value;
 
                     if (String.IsNullOrEmpty(key))
                     {
