@@ -95,17 +95,15 @@ namespace Common.WinApi
 
             // timeout is in milliseconds; -1 waits forever.
             ret = WaitForSingleObject(readHandle, timeout);
-            // Resets after a signalled wait, so this manual-reset event is cleared once this
-            // waiter has seen it, and a later wait blocks until the next SetEvent. After a timeout
-            // it is left alone, so a signal that arrives meanwhile is not lost.
-            if (ret == WAIT_OBJECT_0)
-            {
-                ResetEvent(readHandle);
-            }
 
             switch (ret)
             {
                 case WAIT_OBJECT_0:
+                    // Resets after a signalled wait, so this manual-reset event is cleared once
+                    // this waiter has seen it, and a later wait blocks until the next SetEvent.
+                    // After a timeout it is left alone, so a signal that arrives meanwhile is not
+                    // lost.
+                    ResetEvent(readHandle);
                     bResult = true;
                     break;
 
