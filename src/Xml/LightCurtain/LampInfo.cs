@@ -3,6 +3,7 @@ using System;
 using System.Xml.Serialization;
 
 using Common.Util;
+using static Common.Util.ConstUtil.TSettingDataXML;
 using System.Collections.Generic;
 
 namespace Common.Xml.LightCurtain
@@ -134,15 +135,15 @@ namespace Common.Xml.LightCurtain
             // A default setting always holds two details on each side, built from the same
             // arguments for both sides.
             Projector = new List<LampDetail>();
-            LampDetail lampd = new LampDetail(1, 3, 1);
+            LampDetail lampd = new LampDetail((int)TLampSetting.State.LampInput1, (int)TLampSetting.Color.Green, (int)TLampSetting.Light.Lighting);
             Projector.Add(lampd);
-            lampd = new LampDetail(2, 1, 1);
+            lampd = new LampDetail((int)TLampSetting.State.LampInput2, (int)TLampSetting.Color.Red, (int)TLampSetting.Light.Lighting);
             Projector.Add(lampd);
 
             Receiver = new List<LampDetail>();
-            LampDetail lampr = new LampDetail(1, 3, 1);
+            LampDetail lampr = new LampDetail((int)TLampSetting.State.LampInput1, (int)TLampSetting.Color.Green, (int)TLampSetting.Light.Lighting);
             Receiver.Add(lampr);
-            lampr = new LampDetail(2, 1, 1);
+            lampr = new LampDetail((int)TLampSetting.State.LampInput2, (int)TLampSetting.Color.Red, (int)TLampSetting.Light.Lighting);
             Receiver.Add(lampr);
         }
 

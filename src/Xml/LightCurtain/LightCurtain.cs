@@ -462,7 +462,7 @@ namespace Common.Xml.LightCurtain
             List<bool> masterData = new List<bool>();
 
             // チェック防止
-            for (int count = 0; count < 256; count++)
+            for (int count = 0; count < ConstUtil.TLightCurtain.MAX_KOJIKUSU; count++)
             {
                 masterData.Add(false);
             }
@@ -503,7 +503,7 @@ namespace Common.Xml.LightCurtain
             List<bool> masterData = new List<bool>();
 
             // チェック防止
-            for (int count = 0; count < 256; count++)
+            for (int count = 0; count < ConstUtil.TLightCurtain.MAX_KOJIKUSU; count++)
             {
                 masterData.Add(false);
             }
@@ -544,7 +544,7 @@ namespace Common.Xml.LightCurtain
             List<bool> masterData = new List<bool>();
 
             // チェック防止
-            for (int count = 0; count < 256; count++)
+            for (int count = 0; count < ConstUtil.TLightCurtain.MAX_KOJIKUSU; count++)
             {
                 masterData.Add(false);
             }
@@ -693,7 +693,7 @@ namespace Common.Xml.LightCurtain
         {
             // Beam numbers are 1-based, so beam n sets index n-1. Areas that overlap simply set
             // the same bytes again.
-            byte[] ret = new byte[256];
+            byte[] ret = new byte[ConstUtil.TLightCurtain.MAX_KOJIKUSU];
             foreach (BlankingArea blank in this.fixAreaValue)
             {
                 for (int count = blank.StartBeamAxis - 1; count < blank.EndBeamAxis; count++)
@@ -712,7 +712,7 @@ namespace Common.Xml.LightCurtain
         private byte[] GetByteData_FloatingArea()
         {
             // Built from the floating list as it stands before normalization.
-            byte[] ret = new byte[256];
+            byte[] ret = new byte[ConstUtil.TLightCurtain.MAX_KOJIKUSU];
             foreach (BlankingArea blank in this.floatingAreaValue)
             {
                 for (int count = blank.StartBeamAxis - 1; count < blank.EndBeamAxis; count++)
@@ -1197,7 +1197,7 @@ namespace Common.Xml.LightCurtain
             get
             {
                 // XX-XXXXXXX
-                if (Special == "00")
+                if (Special == ConstUtil.TLightCurtain.HYOJUN_SIYOU)
                 {
                     return string.Format("{0}-{1}{2}",
                         SeriesName, PitchType, BeamCount);
@@ -1563,7 +1563,7 @@ namespace Common.Xml.LightCurtain
         public HeaderInfo()
         {
             // The default file identifier text is used only by this parameterless constructor.
-            FileChar = "SF4D";
+            FileChar = ConstUtil.TSettingDataXML.THeader.FILE_CHAR;
             Version = string.Empty;
             FileName = string.Empty;
         }

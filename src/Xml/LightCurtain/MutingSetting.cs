@@ -78,12 +78,10 @@ namespace Common.Xml.LightCurtain
         public MutingSetting()
         {
             MutingMode = MutingModes.Heiko;
-            MutingInputTimeMin = 0.03;
-            // The float literal widens to double, so the stored value may not equal the double 3.0
-            // exactly. The same applies to ExitOnlyTime.
-            MutingInputTimeMax = 3.00f;
-            MutingMaxTime = 7200;
-            ExitOnlyTime = 4f;
+            MutingInputTimeMin = ConstUtil.TInitialValue.MUTING_INPUT_TIME_MIN;
+            MutingInputTimeMax = ConstUtil.TInitialValue.MUTING_INPUT_TIME_MAX;
+            MutingMaxTime = ConstUtil.TInitialValue.MUTING_MAX_TIME;
+            ExitOnlyTime = ConstUtil.TInitialValue.EXIT_ONLY_TIME;
             InputOrder = InputOrders.Both;
             SensorType = SensorTypes.NONO;
             CommonIndividual = CommonIndividuals.Individual;
@@ -419,7 +417,7 @@ namespace Common.Xml.LightCurtain
             // One flag byte per beam, for at most 256 beams. Start and End are 1-based and
             // inclusive, so an area from 3 to 5 sets indexes 2 to 4. Start below 1 or End above
             // 256 throws.
-            byte[] data = new byte[256];
+            byte[] data = new byte[ConstUtil.TLightCurtain.MAX_KOJIKUSU];
 
             foreach (var i in this.areaAtoBValue)
             {
@@ -437,7 +435,7 @@ namespace Common.Xml.LightCurtain
         public byte[] GetByteData_AreaBtoA()
         {
             // Same layout as GetByteData_AreaAtoB: 1-based, inclusive, at most 256 beams.
-            byte[] data = new byte[256];
+            byte[] data = new byte[ConstUtil.TLightCurtain.MAX_KOJIKUSU];
 
             foreach (var i in this.areaBtoAValue)
             {
@@ -462,7 +460,7 @@ namespace Common.Xml.LightCurtain
             List<bool> ret = new List<bool>();
             List<bool> temp = new List<bool>();
 
-            for (int i = 0; i < 256; i++)
+            for (int i = 0; i < ConstUtil.TLightCurtain.MAX_KOJIKUSU; i++)
             {
                 temp.Add(false);
             }
@@ -496,7 +494,7 @@ namespace Common.Xml.LightCurtain
             List<bool> ret = new List<bool>();
             List<bool> temp = new List<bool>();
 
-            for (int i = 0; i < 256; i++)
+            for (int i = 0; i < ConstUtil.TLightCurtain.MAX_KOJIKUSU; i++)
             {
                 temp.Add(false);
             }

@@ -27,7 +27,7 @@ namespace Common.Xml.LightCurtain
         /// <summary>
         /// CH数
         /// </summary>
-        private const int MAX_CH = 5;
+        private const int MAX_CH = TLightCurtain.MAX_CH;
 
         /// <summary>
         /// 接続状態
@@ -139,7 +139,7 @@ namespace Common.Xml.LightCurtain
                 {
                     return false;
                 }
-                if (fileChar != "SF4D")
+                if (fileChar != THeader.FILE_CHAR)
                 {
                     return false;
                 }
@@ -489,7 +489,7 @@ namespace Common.Xml.LightCurtain
                 XmlUtil.GetValue(item, "select", ref interLockSet);
                 if (!Enum.IsDefined(typeof(InterLockSet), interLockSet))
                 {
-                    interLockSet = 3;
+                    interLockSet = (int)InterLockSet.CableSelect;
                 }
 
                 interLockInfo[(int)type] = new InterlockInfo((InterLockJoken)interLockJoken, (InterLockSet)interLockSet);

@@ -9,6 +9,7 @@ using System.Text;
 using System.Windows;
 using System.Xml;
 
+using Common.Util;
 using Framework.Util.Log;
 
 namespace Common.Xml.Soft
@@ -191,7 +192,7 @@ namespace Common.Xml.Soft
             }
             SetData(SOFT_SETTING_SPEED_BUTTON, orgSpeedButtonString);
 
-            SetData(SOFT_SETTING_LANGUAGE, "auto");
+            SetData(SOFT_SETTING_LANGUAGE, ConstUtil.TLanguage.AUTO);
 
             // Creates or truncates the file. Write overwrites it anyway.
             using (FileStream stream = File.Create(filePath))
