@@ -212,7 +212,7 @@ namespace Common.Util
         public static byte[] Uint16ToByte(ushort data, int size)
         {
             // Little-endian: 0x1234 with size 4 gives 34 12 00 00.
-            return LongToByte((long)data, size);
+            return LongToByte(data, size);
         }
 
         /// <summary>
@@ -238,7 +238,7 @@ namespace Common.Util
         public static byte[] UInt32ToByte(uint data, int size)
         {
             // Same byte layout as Uint16ToByte, with the wider range of uint.
-            return LongToByte((long)data, size);
+            return LongToByte(data, size);
         }
 
         /// <summary>

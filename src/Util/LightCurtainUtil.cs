@@ -55,7 +55,7 @@ namespace Common.Util
             // Reads ThreadUtil.CurrentCulture, not the thread's own culture. It is true for any
             // culture name that starts with en, such as en-US or en-GB, and false for every other
             // name.
-            get { return ThreadUtil.CurrentCulture.Name.StartsWith(ConstUtil.TLanguage.EN) ? true : false; }
+            get { return ThreadUtil.CurrentCulture.Name.StartsWith(ConstUtil.TLanguage.EN); }
         }
         /// <summary>
         /// 第１光軸までの距離を求める。

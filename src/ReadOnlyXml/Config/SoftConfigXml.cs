@@ -239,7 +239,7 @@ namespace Common.ReadOnlyXml.Config
                 // so "A,B,,C" gives codes ["C"].
                 string[] splitedStr = target.Split(',');
 
-                string special = string.Empty; ;
+                string special = string.Empty;
                 // Split always returns at least one element, so special is always set. Text stays
                 // empty when there is no comma.
                 if (1 <= splitedStr.Length)

@@ -158,21 +158,21 @@ namespace Common.Xml.Cable
                 }
                 // Only the exact text "1" means true. "true", " 1" or "01" all read as false, and
                 // the same rule applies to the two flags below.
-                bool mutingEnabled = str == "1" ? true : false;
+                bool mutingEnabled = str == "1";
 
                 // インターロック発光停止機能の有無代入
                 if (!XmlUtil.GetValue(cableSettingElem, "interLockEnabled", ref str))
                 {
                     return false;
                 }
-                bool interLockEnabled = str == "1" ? true : false;
+                bool interLockEnabled = str == "1";
 
                 // EDM入力の有無代入
                 if (!XmlUtil.GetValue(cableSettingElem, "edmEnabled", ref str))
                 {
                     return false;
                 }
-                bool edmEnabled = str == "1" ? true : false;
+                bool edmEnabled = str == "1";
 
                 // ケーブル詳細説明代入
                 if (!XmlUtil.GetValue(cableSettingElem, "description", ref str))

@@ -75,7 +75,7 @@ namespace Common.Xml.Config
 
             // There is no try/catch. A missing file or a non-numeric pitch or beamAxis throws out
             // of Read, and the list stays partly filled.
-            document.Load(Common.Util.PathUtil.GetFilePath(BASE_DIR, FILE_PATH));
+            document.Load(PathUtil.GetFilePath(BASE_DIR, FILE_PATH));
 
             //RootElement（configData）を取得
             XmlElement root = document.DocumentElement;

@@ -36,7 +36,7 @@ namespace Common.Xml.Error
         /// </summary>
         public static bool Read()
         {
-            string filePath = Common.Util.PathUtil.GetFilePath(BASE_DIR, FILE_PATH);
+            string filePath = PathUtil.GetFilePath(BASE_DIR, FILE_PATH);
 
 			XmlDocument document = new XmlDocument();
 			// With no resolver, external entities and DTDs are not fetched while loading.

@@ -135,16 +135,12 @@ namespace Common.Xml.LightCurtain
             // A default setting always holds two details on each side, built from the same
             // arguments for both sides.
             Projector = new List<LampDetail>();
-            LampDetail lampd = new LampDetail((int)TLampSetting.State.LampInput1, (int)TLampSetting.Color.Green, (int)TLampSetting.Light.Lighting);
-            Projector.Add(lampd);
-            lampd = new LampDetail((int)TLampSetting.State.LampInput2, (int)TLampSetting.Color.Red, (int)TLampSetting.Light.Lighting);
-            Projector.Add(lampd);
+            Projector.Add(new LampDetail((int)TLampSetting.State.LampInput1, (int)TLampSetting.Color.Green, (int)TLampSetting.Light.Lighting));
+            Projector.Add(new LampDetail((int)TLampSetting.State.LampInput2, (int)TLampSetting.Color.Red, (int)TLampSetting.Light.Lighting));
 
             Receiver = new List<LampDetail>();
-            LampDetail lampr = new LampDetail((int)TLampSetting.State.LampInput1, (int)TLampSetting.Color.Green, (int)TLampSetting.Light.Lighting);
-            Receiver.Add(lampr);
-            lampr = new LampDetail((int)TLampSetting.State.LampInput2, (int)TLampSetting.Color.Red, (int)TLampSetting.Light.Lighting);
-            Receiver.Add(lampr);
+            Receiver.Add(new LampDetail((int)TLampSetting.State.LampInput1, (int)TLampSetting.Color.Green, (int)TLampSetting.Light.Lighting));
+            Receiver.Add(new LampDetail((int)TLampSetting.State.LampInput2, (int)TLampSetting.Color.Red, (int)TLampSetting.Light.Lighting));
         }
 
         /// <summary>
@@ -197,8 +193,8 @@ namespace Common.Xml.LightCurtain
             {
                 // Both lists are sorted before comparing, so two settings holding the same details
                 // in a different order can still compare equal.
-                List<LampDetail> inPro = Common.Util.LightCurtainUtil.LampSort(Projector);
-                List<LampDetail> inProcom = Common.Util.LightCurtainUtil.LampSort(compairClass.Projector);
+                List<LampDetail> inPro = LightCurtainUtil.LampSort(Projector);
+                List<LampDetail> inProcom = LightCurtainUtil.LampSort(compairClass.Projector);
 
                 for (int i = 0; i < inPro.Count; i++)
                 {
@@ -207,8 +203,8 @@ namespace Common.Xml.LightCurtain
                         return false;
                 }
 
-                List<LampDetail> inRe = Common.Util.LightCurtainUtil.LampSort(Receiver);
-                List<LampDetail> inRecom = Common.Util.LightCurtainUtil.LampSort(compairClass.Receiver);
+                List<LampDetail> inRe = LightCurtainUtil.LampSort(Receiver);
+                List<LampDetail> inRecom = LightCurtainUtil.LampSort(compairClass.Receiver);
 
                 for (int i = 0; i < inRe.Count; i++)
                 {
