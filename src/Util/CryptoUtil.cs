@@ -62,12 +62,12 @@ namespace Common.Util
 
             // SHA アルゴリズムのハッシュの計算
             SHA512CryptoServiceProvider shaProvider = new SHA512CryptoServiceProvider();
-            byte[] encrypted = shaProvider.ComputeHash(origin);
+            byte[] digest = shaProvider.ComputeHash(origin);
             // Clear releases the provider's resources once the digest has been taken.
             shaProvider.Clear();
 
             // 文字列表現を返す
-            return ConvertUtil.ByteToHexStr(encrypted);
+            return ConvertUtil.ByteToHexStr(digest);
         }
         #endregion
     }

@@ -134,11 +134,11 @@ namespace Common.Util
             // BottomOpticalAxis, AllIncident) are dropped. For example, [Muting, AllIncident,
             // LampInput2, Muting] becomes [LampInput2, Muting, Muting]. The input list itself is
             // not modified.
-            foreach (var num in lampList)
+            foreach (var state in lampList)
             {
                 foreach (LampDetail ld in list)
                 {
-                    if (num == ld.State)
+                    if (state == ld.State)
                     {
                         returnList.Add(ld);
                     }

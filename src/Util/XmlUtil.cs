@@ -118,18 +118,18 @@ namespace Common.Util
 
             // BinaryFormatter copies private fields too. Every object reached must be marked
             // [Serializable], or Serialize throws SerializationException.
-            BinaryFormatter b = new BinaryFormatter();
-            MemoryStream m = new MemoryStream();
+            BinaryFormatter formatter = new BinaryFormatter();
+            MemoryStream stream = new MemoryStream();
             try
             {
-                b.Serialize(m, target);
-                m.Position = 0;
-                result = (T)b.Deserialize(m);
+                formatter.Serialize(stream, target);
+                stream.Position = 0;
+                result = (T)formatter.Deserialize(stream);
             }
             finally
             {
                 // The memory stream is closed even when serializing or deserializing fails.
-                m.Close();
+                stream.Close();
             }
 
             return result;

@@ -23,7 +23,7 @@ namespace Common.WinApi
         const int WAIT_TIMEOUT = 258;
 
         // イベント・ハンドル
-        IntPtr readHandle;
+        IntPtr eventHandle;
 
         [DllImport("kernel32.dll", EntryPoint = "CreateEventA")]
         public static extern IntPtr CreateEvent(int lpEventAttributes, bool bManualReset, bool bInitialState, string lpName);
@@ -52,11 +52,11 @@ namespace Common.WinApi
         public bool CreateEvent(string eventName)
         {
             // 待機イベント作成
-            readHandle = CreateEvent(0, true, false, eventName);
+            eventHandle = CreateEvent(0, true, false, eventName);
             // A zero handle means the call failed. If an event with this name already exists,
             // Windows opens it and ignores the manual-reset and initial-state arguments, so its
             // current signal state is kept.
-            if (readHandle == IntPtr.Zero)
+            if (eventHandle == IntPtr.Zero)
                 return false;
 
             return true;
@@ -72,7 +72,7 @@ namespace Common.WinApi
         {
             // Closing this handle does not destroy the event while other processes still hold
             // handles to it.
-            return CloseHandle(readHandle);
+            return CloseHandle(eventHandle);
         }
 
         /// <summary>
@@ -94,7 +94,7 @@ namespace Common.WinApi
             int ret;
 
             // timeout is in milliseconds; -1 waits forever.
-            ret = WaitForSingleObject(readHandle, timeout);
+            ret = WaitForSingleObject(eventHandle, timeout);
 
             switch (ret)
             {
@@ -103,7 +103,7 @@ namespace Common.WinApi
                     // this waiter has seen it, and a later wait blocks until the next SetEvent.
                     // After a timeout it is left alone, so a signal that arrives meanwhile is not
                     // lost.
-                    ResetEvent(readHandle);
+                    ResetEvent(eventHandle);
                     bResult = true;
                     break;
 
@@ -128,7 +128,7 @@ namespace Common.WinApi
         {
             // Because the event is manual-reset, signalling releases every current waiter and it
             // stays signalled until a WaitEvent or ResetEvent clears it.
-            return SetEvent(readHandle);
+            return SetEvent(eventHandle);
         }
     }
 }

@@ -464,11 +464,11 @@ namespace Common.Windows
 
             // Percent of Maximum, e.g. 10 of 40 gives 25.0; it is then passed to
             // ConvertUtil.ToRoundDown with 0 and shown with a percent sign.
-            double parcent = (int)e.NewValue / progress.progressBar.Maximum * 100;
+            double percent = (int)e.NewValue / progress.progressBar.Maximum * 100;
 
-            parcent = ConvertUtil.ToRoundDown(parcent, 0);
+            percent = ConvertUtil.ToRoundDown(percent, 0);
 
-            progress.labelPercent.Text = parcent + "%";
+            progress.labelPercent.Text = percent + "%";
         }
 
         #endregion

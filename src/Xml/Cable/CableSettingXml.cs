@@ -183,7 +183,7 @@ namespace Common.Xml.Cable
 
                 // Every projectorWire under this cableSetting is collected in document order. The
                 // element is optional, so having none gives an empty list rather than a failure.
-                List<WireSetting> wires1 = new List<WireSetting>();
+                List<WireSetting> projectorWires = new List<WireSetting>();
                 XmlNodeList wireNodes = cableSettingElem.GetElementsByTagName("projectorWire");
                 foreach (XmlElement wireElem in wireNodes)
                 {
@@ -236,12 +236,12 @@ namespace Common.Xml.Cable
 
                     // Unlike the boolean flags above, functionVisible is parsed as an integer, so
                     // "01" counts as visible but non-numeric text throws.
-                    wires1.Add(new WireSetting(pinNo, colorName, color1, color2, functionCode, functionName, int.Parse(str) == 1));
+                    projectorWires.Add(new WireSetting(pinNo, colorName, color1, color2, functionCode, functionName, int.Parse(str) == 1));
                 }
 
                 // Receiver wires are parsed with exactly the same rules as projector wires. A
                 // change to one loop should be mirrored in the other.
-                List<WireSetting> wires2 = new List<WireSetting>();
+                List<WireSetting> receiverWires = new List<WireSetting>();
                 wireNodes = cableSettingElem.GetElementsByTagName("receiverWire");
                 foreach (XmlElement wireElem in wireNodes)
                 {
@@ -290,12 +290,12 @@ namespace Common.Xml.Cable
                         return false;
                     }
 
-                    wires2.Add(new WireSetting(pinNo, colorName, color1, color2, functionCode, functionName, int.Parse(str) == 1));
+                    receiverWires.Add(new WireSetting(pinNo, colorName, color1, color2, functionCode, functionName, int.Parse(str) == 1));
                 }
 
                 // Auxiliary outputs are optional. No projectorAssist elements gives an empty list,
                 // which CableInfo.ProjectorAuxName treats as having no name match.
-                List<AuxOutput> ao1 = new List<AuxOutput>();
+                List<AuxOutput> projectorAuxOutputs = new List<AuxOutput>();
                 wireNodes = cableSettingElem.GetElementsByTagName("projectorAssist");
                 foreach (XmlElement aoElem in wireNodes)
                 {
@@ -304,20 +304,20 @@ namespace Common.Xml.Cable
                     {
                         return false;
                     }
-                    int no1 = int.Parse(str);
+                    int auxNo = int.Parse(str);
 
                     // ワイヤー名の代入
                     if (!XmlUtil.GetValue(aoElem, "name", ref str))
                     {
                         return false;
                     }
-                    string name1 = str;
+                    string auxName = str;
 
-                    ao1.Add(new AuxOutput(no1, name1));
+                    projectorAuxOutputs.Add(new AuxOutput(auxNo, auxName));
                 }
 
 
-                List<AuxOutput> ao2 = new List<AuxOutput>();
+                List<AuxOutput> receiverAuxOutputs = new List<AuxOutput>();
                 wireNodes = cableSettingElem.GetElementsByTagName("receiverAssist");
                 foreach (XmlElement aoElem in wireNodes)
                 {
@@ -326,23 +326,23 @@ namespace Common.Xml.Cable
                     {
                         return false;
                     }
-                    int no1 = int.Parse(str);
+                    int auxNo = int.Parse(str);
 
                     // ワイヤー名の代入
                     if (!XmlUtil.GetValue(aoElem, "name", ref str))
                     {
                         return false;
                     }
-                    string name1 = str;
+                    string auxName = str;
 
-                    ao2.Add(new AuxOutput(no1, name1));
+                    receiverAuxOutputs.Add(new AuxOutput(auxNo, auxName));
                 }
 
                 // ケーブル設定リストに設定値を代入
                 CableSettings.Add(new CableSetting(no, name, projectorAxis, receiverAxis,
                                     projectorLamp, receiverLamp, polarity, synchro,
                                     mutingEnabled, interLockEnabled, edmEnabled, description,
-                                    ao1, ao2, wires1, wires2));
+                                    projectorAuxOutputs, receiverAuxOutputs, projectorWires, receiverWires));
             }
 
             return true;

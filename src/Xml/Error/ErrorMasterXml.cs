@@ -80,7 +80,7 @@ namespace Common.Xml.Error
                     XmlUtil.GetValue(eNode, "content", ref content);
 
                     subNodeList = eNode.GetElementsByTagName("detail");
-                    ErrorMaster eMasterWK;
+                    ErrorMaster errorMaster;
                     foreach (XmlElement deNode in subNodeList)
                     {
                         // cause属性
@@ -96,7 +96,7 @@ namespace Common.Xml.Error
 
                     if (eNode.Name == EXCEPTION_CODE)
                     {
-                        eMasterWK = new ErrorMaster(0, displayCode, content, errorDetailList);
+                        errorMaster = new ErrorMaster(0, displayCode, content, errorDetailList);
                         // The fallback entry is keyed by its element name, otherData, and any code
                         // attribute on it is ignored.
                         code = EXCEPTION_CODE;
@@ -105,11 +105,11 @@ namespace Common.Xml.Error
                     {
                         // Every other entry needs a numeric code attribute. It is keyed by the
                         // code text as written, so "01" and "1" are different keys.
-                        eMasterWK = new ErrorMaster(int.Parse(code), displayCode, content, errorDetailList);
+                        errorMaster = new ErrorMaster(int.Parse(code), displayCode, content, errorDetailList);
                     }
 
                     //プロジェクタエラーのXMLマスタに要素を登録する
-                    tempList.Add(code, eMasterWK);
+                    tempList.Add(code, errorMaster);
                 }
 
                 //照射器エラーのXMLマスタに要素を再登録する
@@ -146,7 +146,7 @@ namespace Common.Xml.Error
                     XmlUtil.GetValue(eNode, "content", ref content);
 
                     subNodeList = eNode.GetElementsByTagName("detail");
-                    ErrorMaster eMasterWK;
+                    ErrorMaster errorMaster;
                     foreach (XmlElement deNode in subNodeList)
                     {
                         // cause属性
@@ -162,16 +162,16 @@ namespace Common.Xml.Error
 
                     if (eNode.Name == EXCEPTION_CODE)
                     {
-                        eMasterWK = new ErrorMaster(0, displayCode, content, errorDetailList);
+                        errorMaster = new ErrorMaster(0, displayCode, content, errorDetailList);
                         code = EXCEPTION_CODE;
                     }
                     else
                     {
-                        eMasterWK = new ErrorMaster(int.Parse(code), displayCode, content, errorDetailList);
+                        errorMaster = new ErrorMaster(int.Parse(code), displayCode, content, errorDetailList);
                     }
 
                     //受光器エラーのXMLマスタに要素を登録する
-                    tempList.Add(code, eMasterWK);
+                    tempList.Add(code, errorMaster);
                 }
 
                 //受光器エラーのXMLマスタに要素を再登録する

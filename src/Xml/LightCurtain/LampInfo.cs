@@ -193,22 +193,22 @@ namespace Common.Xml.LightCurtain
             {
                 // Both lists are sorted before comparing, so two settings holding the same details
                 // in a different order can still compare equal.
-                List<LampDetail> inPro = LightCurtainUtil.LampSort(Projector);
-                List<LampDetail> inProcom = LightCurtainUtil.LampSort(compairClass.Projector);
+                List<LampDetail> projector = LightCurtainUtil.LampSort(Projector);
+                List<LampDetail> otherProjector = LightCurtainUtil.LampSort(compairClass.Projector);
 
-                for (int i = 0; i < inPro.Count; i++)
+                for (int i = 0; i < projector.Count; i++)
                 {
                     // Compared with LampDetail's != operator.
-                    if (inPro[i] != inProcom[i])
+                    if (projector[i] != otherProjector[i])
                         return false;
                 }
 
-                List<LampDetail> inRe = LightCurtainUtil.LampSort(Receiver);
-                List<LampDetail> inRecom = LightCurtainUtil.LampSort(compairClass.Receiver);
+                List<LampDetail> receiver = LightCurtainUtil.LampSort(Receiver);
+                List<LampDetail> otherReceiver = LightCurtainUtil.LampSort(compairClass.Receiver);
 
-                for (int i = 0; i < inRe.Count; i++)
+                for (int i = 0; i < receiver.Count; i++)
                 {
-                    if (inRe[i] != inRecom[i])
+                    if (receiver[i] != otherReceiver[i])
                         return false;
                 }
             }

@@ -83,7 +83,7 @@ namespace Common.Xml.LightCurtain
             data.Add(0x00);
 
             // 越えレベル
-            int m_start = 1;
+            int start = 1;
 
             // startからendと判断
             for (int count = 0; count < data.Count - 1; count++)
@@ -92,14 +92,14 @@ namespace Common.Xml.LightCurtain
                 if (data[count] == 0 && data[count + 1] == 1)
                 {
                     // 越えレベル代入
-                    m_start = count + 2;
+                    start = count + 2;
                 }
 
                 // Nbeam = 1でNbeam+1 = 0
                 if (data[count] == 1 && data[count + 1] == 0)
                 {
                     // 下回りレベルと共にリストに格納
-                    retList.Add(new MutingArea(m_start, count + 1));
+                    retList.Add(new MutingArea(start, count + 1));
                 }
             }
             return retList;
@@ -1446,7 +1446,7 @@ namespace Common.Xml.LightCurtain
             bytes.Add(0x00);
 
             // 越えレベル
-            int m_start = 1;
+            int start = 1;
 
             // startからendと判断
             for (int count = 0; count < bytes.Count - 1; count++)
@@ -1455,14 +1455,14 @@ namespace Common.Xml.LightCurtain
                 if (bytes[count] == 0 && bytes[count + 1] == 1)
                 {
                     // 越えレベル代入
-                    m_start = count + 2;
+                    start = count + 2;
                 }
 
                 // Nbeam = 1でNbeam+1 = 0
                 if (bytes[count] == 1 && bytes[count + 1] == 0)
                 {
                     // 下回りレベルと共にリストに格納
-                    retList.Add(new BlankingArea(m_start, count + 1));
+                    retList.Add(new BlankingArea(start, count + 1));
                 }
             }
             return retList;

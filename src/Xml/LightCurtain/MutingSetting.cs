@@ -419,10 +419,10 @@ namespace Common.Xml.LightCurtain
             // 256 throws.
             byte[] data = new byte[ConstUtil.TLightCurtain.MAX_KOJIKUSU];
 
-            foreach (var i in this.areaAtoBValue)
+            foreach (var area in this.areaAtoBValue)
             {
                 //開始から終了でフラグを立てていく
-                for (int j = i.Start - 1; j < i.End; j++)
+                for (int j = area.Start - 1; j < area.End; j++)
                 {
                     data[j] = 1;
                 }
@@ -437,10 +437,10 @@ namespace Common.Xml.LightCurtain
             // Same layout as GetByteData_AreaAtoB: 1-based, inclusive, at most 256 beams.
             byte[] data = new byte[ConstUtil.TLightCurtain.MAX_KOJIKUSU];
 
-            foreach (var i in this.areaBtoAValue)
+            foreach (var area in this.areaBtoAValue)
             {
                 //開始から終了でフラグを立てていく
-                for (int j = i.Start - 1; j < i.End; j++)
+                for (int j = area.Start - 1; j < area.End; j++)
                 {
                     data[j] = 1;
                 }
@@ -465,13 +465,13 @@ namespace Common.Xml.LightCurtain
                 temp.Add(false);
             }
 
-            foreach (var i in this.AreaAtoB)
+            foreach (var area in this.AreaAtoB)
             {
                 // An area ending past the current beam count is skipped entirely, not clipped.
-                if (i.End > this.BeamCount)
+                if (area.End > this.BeamCount)
                     continue;
 
-                for (int j = i.Start - 1; j < i.End; j++)
+                for (int j = area.Start - 1; j < area.End; j++)
                 {
                     temp[j] = true;
                 }
@@ -499,13 +499,13 @@ namespace Common.Xml.LightCurtain
                 temp.Add(false);
             }
 
-            foreach (var i in this.areaBtoAValue)
+            foreach (var area in this.areaBtoAValue)
             {
                 // An area ending past the current beam count is skipped entirely, not clipped.
-                if (i.End > this.BeamCount)
+                if (area.End > this.BeamCount)
                     continue;
 
-                for (int j = i.Start - 1; j < i.End; j++)
+                for (int j = area.Start - 1; j < area.End; j++)
                 {
                     temp[j] = true;
                 }

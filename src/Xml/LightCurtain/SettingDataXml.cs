@@ -294,11 +294,11 @@ namespace Common.Xml.LightCurtain
             {
                 int cableNo = 0;
                 int receiverNo = 0;
-                int pjectorNo = 0;
+                int projectorNo = 0;
                 XmlUtil.GetValue(item, "cableNo", ref cableNo);
-                XmlUtil.GetValue(item, "projector", ref pjectorNo);
+                XmlUtil.GetValue(item, "projector", ref projectorNo);
                 XmlUtil.GetValue(item, "receiver", ref receiverNo);
-                cableInfo[(int)type] = new CableInfo(cableNo, receiverNo, pjectorNo);
+                cableInfo[(int)type] = new CableInfo(cableNo, receiverNo, projectorNo);
             }
 
             list = root.GetElementsByTagName("muting");
